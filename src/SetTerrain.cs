@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component. Start and Update have no body.
+/// </summary>
+public class SetTerrain : MonoBehaviour
+{
+
+    // Use this for initialization
+    void Start ()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update ()
+    {
+
+    }
+}
