@@ -121,7 +121,7 @@ public class BusMissionItem : MissionItem
         {
             return;
         }
-        getOnBusNode.GetComponent<GetOnBusNode>().waitPeopleCount = 1;
+        getOnBusNode.GetComponent<GetOnBusNode>().waitPeopleCount = getOnPeopleNumber = 1;
     }
 
     public void StartGetOff(Action _callBack = null , bool _autoParkOK = false)

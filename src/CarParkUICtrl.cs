@@ -147,7 +147,7 @@ public class CarParkUICtrl : MonoBehaviour
         sceneSelectPanel.transform.gameObject.SetActive(true);
         // The panel is re-parented under the next mission's anchor so the UI camera can follow it
         // there.
-        sceneSelectPanel.transform.parent = BusMissionManage.single.nextMission.inSceneUIPosition;
+        sceneSelectPanel.transform.parent = BusMissionManage.single.nextMission.GetComponent<BusMissionItem>().inSceneUIPosition;
         sceneSelectPanel.transform.localPosition = Vector3.zero;
         sceneSelectPanel.transform.localRotation = Quaternion.Euler(Vector3.zero);
 
@@ -259,7 +259,7 @@ public class CarParkUICtrl : MonoBehaviour
     public void OnSkip()
     {
         isSkip = true;
-        if(BusMissionManage.single.nowMissionState ==BusMissionManage.MissionType.none)
+        if(BusMissionManage.single.nowMissionState ==BusMissionManage.MissionState.chooseMission)
         {
             opCamera.gameObject.SetActive(false);
             openMissionMapPanel();
@@ -306,7 +306,7 @@ public class CarParkUICtrl : MonoBehaviour
         {
            
             Debug.Log("has op camera");
-            if (BusMissionManage.single.nowMissionState ==BusMissionManage.MissionType.none)
+            if (BusMissionManage.single.nowMissionState ==BusMissionManage.MissionState.chooseMission)
             {
                 changeCameraToScenePanel();
                 OPCamera();

@@ -149,7 +149,7 @@ public partial class TextChangeAnimation : MonoBehaviour
         }
         else if (downChange)
         {
-            currentNum -= (int)addNum;
+            currentNum -= (int)GetAddNum();
             text.text = prefix + currentNum; ;
 
             if (currentNum <= targetNum)

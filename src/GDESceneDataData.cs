@@ -1,0 +1,7 @@
+namespace GameDataEditor
+{
+    // A map row; the map's name is its Key.
+    public class GDESceneDataData : IGDEData
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RoadPoint : MonoBehaviour
+{
+    public RoadPoint next;
+}

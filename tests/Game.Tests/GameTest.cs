@@ -1,0 +1,64 @@
+using System;
+using System.Linq;
+using DarkTonic.MasterAudio;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
+using Xunit;
+using Object = UnityEngine.Object;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from an empty engine with the host's scene builders, and fails on any error
+// the engine caught in a script.
+public abstract class GameTest : IDisposable
+{
+    protected GameTest()
+    {
+        EngineHost.Reset();
+        Scenes.Register();
+        MasterAudio.PlayedSounds.Clear();
+        MasterAudio.StoppedSounds.Clear();
+        SDKManager.Instance().SetRewardAdReady(false);
+    }
+
+    public virtual void Dispose()
+    {
+        CrossPlatformInputManager.SetAxis("Vertical", 0);
+        CrossPlatformInputManager.SetAxis("Horizontal", 0);
+        Assert.Empty(EngineHost.Errors);
+    }
+
+    // Starts the game as the host does: the map choice scene, then Play into the in-game scene,
+    // until the station map is open (or, with passengers aboard, the trip goes on).
+    protected static void Play(string map = "scene1")
+    {
+        Main.Sington().GetUserData().nowScene = map;
+        Application.LoadLevel("SceneSelect_Test");
+        EngineHost.Run(0.1f);
+        Program.Click("Play");
+        EngineHost.Run(2);
+    }
+
+    protected static void Drive(float vertical, float seconds)
+    {
+        CrossPlatformInputManager.SetAxis("Vertical", vertical);
+        EngineHost.Run(seconds);
+        CrossPlatformInputManager.SetAxis("Vertical", 0);
+    }
+
+    protected static T Find<T>(string name) where T : Component
+    {
+        return Resources.FindObjectsOfTypeAll<T>().First(c => c.gameObject.name == name);
+    }
+
+    protected static string[] Rows()
+    {
+        return Object.FindObjectsOfType<BusStationMappingButton>().OrderBy(r => r.sortID).Select(r => r.gameObject.name).ToArray();
+    }
+
+    protected static SceneItem Map
+    {
+        get { return MultiSceneManage.GetSingle().nowScene; }
+    }
+}
