@@ -21,7 +21,7 @@ public static class Scenes
             EngineHost.RegisterScene(map, () => Map(map));
         }
         EngineHost.RegisterScene("ingame 3", InGame);
-        EngineHost.RegisterScene("TwoCityScene", () => new GameObject("TwoCityScene"));
+        EngineHost.RegisterScene("TwoCityScene", () => Object.DontDestroyOnLoad(new GameObject("TwoCityScene")));
     }
 
     // Objects are built under an inactive root and woken together, as a loaded scene is.
@@ -197,7 +197,7 @@ public static class Scenes
         Obj("City", t).AddComponent<CityScene>();
 
         var follow = Add<SmoothFollow>("FollowCamera", t);
-        Obj("AnchorPoint", follow.transform).AddComponent<Camera>();
+        Add<Camera>("Camera", Obj("AnchorPoint", follow.transform).transform);
         follow.updateType = SmoothFollowUpdateType.LateUpdate;
         follow.cameraList.Add(new SmoothFollowData { name = "Car", distance = 8, positionOffset = new Vector3(0, 3, 0), distanceDamping = 3, rotationVec3Damping = new Vector3(0, 3, 0) });
         follow.cameraList.Add(new SmoothFollowData { name = "UiCamera", distance = 3, distanceDamping = 3 });
@@ -389,6 +389,7 @@ public static class Scenes
             school.peopleload.prefabs.Add(student);
         }
         var point = Add<FinishSchoolAnimationPoint>("SchoolGate", parent, 60, 0, 10);
+        school.schoolPoints.Add(point);
         point.targetCamera = Add<Camera>("GateCamera", point.transform, 0, 5, -10);
         point.targetCamera.enabled = false;
         point.cameraTween = point.targetCamera.gameObject.AddComponent<CameraTween>();

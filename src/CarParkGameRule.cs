@@ -32,6 +32,7 @@ public class CarParkGameRule : MonoBehaviour
         SceneItem scene = MultiSceneManage.GetSingle().nowScene;
         userCar.transform.position = scene.oldCarPosition();
         userCar.transform.eulerAngles = scene.oldCarAngle();
+        scene.FillInfo();
     }
 
     void Update()

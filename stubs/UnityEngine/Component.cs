@@ -38,10 +38,13 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>(bool includeInactive = false) => gameObject.GetComponentInParent<T>(includeInactive);
 
-        public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
+        public void SendMessage(string methodName, object value = null) => Alive().gameObject.SendMessage(methodName, value);
 
         // No receiver is ever required here.
-        public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName);
+        public void SendMessage(string methodName, SendMessageOptions options) => Alive().gameObject.SendMessage(methodName);
+
+        // A destroyed component throws when used, as in the engine.
+        Component Alive() => destroyed ? throw new MissingReferenceException("The object of type '" + GetType().Name + "' has been destroyed but you are still trying to access it.") : this;
 
         internal virtual void Dying()
         {
@@ -198,6 +201,13 @@ namespace UnityEngine
         public static void print(object message)
         {
             Debug.Log(message);
+        }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
+        {
         }
     }
 }
