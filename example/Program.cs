@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using GameDataEditor;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;

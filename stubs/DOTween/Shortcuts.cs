@@ -24,21 +24,6 @@ namespace DG.Tweening
             return To(t, duration, new[] { end }, () => new[] { t.position.y }, a => t.position = new Vector3(t.position.x, a[0], t.position.z));
         }
 
-        public static Tweener DOLocalMove(this Transform t, Vector3 end, float duration)
-        {
-            return To(t, duration, V(end), () => V(t.localPosition), a => t.localPosition = V(a));
-        }
-
-        public static Tweener DORotate(this Transform t, Vector3 end, float duration)
-        {
-            return To(t, duration, V(end), () => V(t.eulerAngles), a => t.eulerAngles = V(a), true);
-        }
-
-        public static Tweener DOLocalRotate(this Transform t, Vector3 end, float duration)
-        {
-            return To(t, duration, V(end), () => V(t.localEulerAngles), a => t.localEulerAngles = V(a), true);
-        }
-
         public static Tweener DOScale(this Transform t, Vector3 end, float duration)
         {
             return To(t, duration, V(end), () => V(t.localScale), a => t.localScale = V(a));

@@ -80,8 +80,6 @@ namespace UnityEngine
                 }
             }
         }
-
-        public bool isActiveAndEnabled => on && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -163,11 +161,6 @@ namespace UnityEngine
         public void CancelInvoke(string methodName)
         {
             EngineHost.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return EngineHost.invokes.Exists(i => i.owner == this && i.method == methodName);
         }
 
         // Runs the first step at once, as the engine does.

@@ -23,20 +23,9 @@ namespace UnityEngine
     {
     }
 
-    public sealed class HideInInspector : Attribute
-    {
-    }
-
     public sealed class HeaderAttribute : Attribute
     {
         public HeaderAttribute(string header)
-        {
-        }
-    }
-
-    public sealed class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip)
         {
         }
     }

@@ -54,11 +54,6 @@ namespace UnityEngine
             return id;
         }
 
-        public int GetInstanceID()
-        {
-            return id;
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().FullName + ")";
@@ -71,11 +66,6 @@ namespace UnityEngine
             {
                 EngineHost.destroys.Add((obj, Time.now + t));
             }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            DestroyNow(obj);
         }
 
         internal static void DestroyNow(Object obj)

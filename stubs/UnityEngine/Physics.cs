@@ -59,7 +59,6 @@ namespace UnityEngine
         public Vector3 velocity;
         public float mass = 1;
         public bool isKinematic;
-        public bool useGravity = true;
         Vector3 force;
 
         public void AddForce(Vector3 f)

@@ -82,12 +82,6 @@ namespace UnityEngine
             return store.ContainsKey(key);
         }
 
-        public static void DeleteKey(string key)
-        {
-            store.Remove(key);
-            Save();
-        }
-
         public static void DeleteAll()
         {
             store.Clear();

@@ -105,11 +105,6 @@ namespace UnityEngine
         {
             parameters[name] = value;
         }
-
-        public int GetInteger(string name)
-        {
-            return parameters.TryGetValue(name, out int v) ? v : 0;
-        }
     }
 
     public class AudioSource : Behaviour

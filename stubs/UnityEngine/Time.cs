@@ -14,7 +14,6 @@ namespace UnityEngine
         public static float realtimeSinceStartup => (float)unscaledNow;
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
 
         // Due at the given scaled time, allowing for float steps that fall just short.
         internal static bool Due(double at) => at <= now + 1e-5;

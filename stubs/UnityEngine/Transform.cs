@@ -127,7 +127,6 @@ namespace UnityEngine
             list.Insert(Mathf.Clamp(index, 0, list.Count), this);
         }
 
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
         // A direct child by name, or a path of names split by '/'.
         public Transform Find(string n)
@@ -158,9 +157,7 @@ namespace UnityEngine
             return Div(Quaternion.Inverse(lr) * (l - lp), ls);
         }
 
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
         public Vector3 InverseTransformVector(Vector3 v)
         {
@@ -189,7 +186,6 @@ namespace UnityEngine
 
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
-        public void Translate(Vector3 translation) => position += TransformDirection(translation);
     }
 
     // Every object's transform; anchors and pivot sit at the parent's centre, so anchoredPosition is the local x/y.

@@ -19,7 +19,6 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1;
 
         public void SetNativeSize()
         {
@@ -37,7 +36,6 @@ namespace UnityEngine.UI
         {
         }
 
-        public bool interactable = true;
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
