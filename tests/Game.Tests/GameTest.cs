@@ -40,6 +40,14 @@ public abstract class GameTest : IDisposable
         EngineHost.Run(2);
     }
 
+    // Picks a stop on the open station map, presses Next and waits while the passengers board.
+    protected static void Board(string stop)
+    {
+        Program.Click(stop);
+        Program.Click("next");
+        EngineHost.Run(3);
+    }
+
     protected static void Drive(float vertical, float seconds)
     {
         CrossPlatformInputManager.SetAxis("Vertical", vertical);

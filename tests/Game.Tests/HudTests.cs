@@ -11,9 +11,7 @@ public class HudTests : GameTest
         Play();
         var ctrl = CarParkUICtrl._instance;
         var gauge = Scenes.Add<HideUiSprite>("Gauge", ctrl.transform).gameObject;
-        Program.Click("Market");
-        Program.Click("next");
-        EngineHost.Run(3);
+        Board("Market");
         CarParkGameRule.single.time = 65.2f;
         EngineHost.Frame(0.02f);
         Assert.Equal("01:05", Find<Text>("Clock").text);

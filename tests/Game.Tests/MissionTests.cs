@@ -59,9 +59,7 @@ public class MissionTests : GameTest
     public void ErrandIsShownHiddenDoneAndResetOnArrival()
     {
         Play();
-        Program.Click("Market");
-        Program.Click("next");
-        EngineHost.Run(3);
+        Board("Market");
         var errand = Find<MiddleMissionItem>("Errand");
         int fired = 0;
         errand.compeleteEvent.AddListener(() => fired++);
@@ -88,9 +86,7 @@ public class MissionTests : GameTest
     public void SchoolRunPlaysTheCutsceneAndCompletes()
     {
         Play();
-        Program.Click("Market");
-        Program.Click("next");
-        EngineHost.Run(3);
+        Board("Market");
         var rule = CarParkGameRule.single;
         rule.userCar.transform.position = new Vector3(60, 0, -30);
         EngineHost.Run(0.8f);
@@ -145,9 +141,7 @@ public class MissionTests : GameTest
         Assert.InRange(mission.list.Count, 1, 2);
         Assert.Equal(5 - mission.list.Count, guests.Count(g => g == null));
         Play();
-        Program.Click("Market");
-        Program.Click("next");
-        EngineHost.Run(3);
+        Board("Market");
         var on = Walkers("Harbour", "GetOnNode(Clone)");
         Assert.Equal(new[] { 1, 2, 3 }, on.Select(p => p.index));
         Assert.All(on, p => Assert.Equal(p.scaleRate, p.transform.localScale));

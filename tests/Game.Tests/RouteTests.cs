@@ -16,9 +16,7 @@ public class RouteTests : GameTest
     public void TripCarriesPassengersToTheChosenStop()
     {
         Play();
-        Program.Click("Market");
-        Program.Click("next");
-        EngineHost.Run(3);
+        Board("Market");
         Assert.Equal(1, Map.nowPeopleNumber);
         Assert.Equal(1, Map.nextMissionIndex);
         Drive(1, 3.9f);
