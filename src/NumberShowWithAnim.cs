@@ -33,6 +33,12 @@ public class NumberShowWithAnim : MonoBehaviour
     public virtual void OnDisable()
     {
         StopUpdate();
+        // Hiding stops the count, so show its end value and take new targets again.
+        if (!FreshFlag)
+        {
+            text.text = money.ToString();
+            FreshFlag = true;
+        }
     }
 
     public void StartUpdate()

@@ -38,7 +38,7 @@ public class TestUI : MonoBehaviour
                 ShowChooseMission();
                 if (BusMissionManage.single.nowMission != null)
                 {
-                    BusMissionManage.single.nowMission.MissionReset();
+                    BusMissionManage.single.previousMission.MissionReset();
                 }
 
             },false);

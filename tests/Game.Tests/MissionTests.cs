@@ -28,8 +28,42 @@ public class MissionTests : GameTest
     [Fact]
     public void TestScreenChoosesAStopAndRunsTheTrip()
     {
+        var ui = TestScreen(out var bus);
+        Program.Click("NewMission");
+        Assert.False(ui.black.activeSelf);
+        EngineHost.Run(3);
+        Assert.Equal(1, Map.nowPeopleNumber);
+        Assert.Equal(2, Map.nextMissionIndex);
+        Assert.True(Find<Transform>("School--StartGetOff...").Find("GetOffNode(Clone)").gameObject.activeSelf);
+        bus.transform.position = new Vector3(0, 0, 2 * Scenes.StopSpacing);
+        EngineHost.Run(8);
+        Assert.Equal(2, Map.nowMissionIndex);
+        Assert.True(ui.black.activeSelf && ui.newMissionButton.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TestScreenBoardsAtTheStopAResumedTripReached()
+    {
+        PlayerPrefs.SetInt("scene1_nowPeopleNumber", 1);
+        PlayerPrefs.SetInt("scene1_NextMission", 2);
+        var ui = TestScreen(out var bus);
+        Assert.False(ui.black.activeSelf);
+        EngineHost.Run(1);
+        bus.transform.position = new Vector3(0, 0, 2 * Scenes.StopSpacing);
+        EngineHost.Run(8);
+        Assert.True(ui.black.activeSelf);
+        ui.newMissionID = 3;
+        Program.Click("NewMission");
+        EngineHost.Run(3);
+        Assert.Equal(1, Map.nowPeopleNumber);
+        Assert.True(Find<Transform>("Park--StartGetOff...").Find("GetOffNode(Clone)").gameObject.activeSelf);
+    }
+
+    // The test screen over a map: its button sends the bus to stop 2.
+    static TestUI TestScreen(out CarMachineCtrl bus)
+    {
         var root = Scenes.Obj("TestScreen", null, 0, 0, 0, false).transform;
-        var bus = Scenes.Add<CarMachineCtrl>("Bus", root);
+        bus = Scenes.Add<CarMachineCtrl>("Bus", root);
         bus.gameObject.AddComponent<Rigidbody>();
         Scenes.Obj("ParkCube", bus.transform, 0, 1).AddComponent<BoxCollider>().size = new Vector3(2, 2, 4);
         var rule = Scenes.Add<CarParkGameRule>("GameRule", root);
@@ -43,16 +77,7 @@ public class MissionTests : GameTest
         Scenes.Map("scene1");
         root.gameObject.SetActive(true);
         EngineHost.Run(1.1f);
-        Program.Click("NewMission");
-        Assert.False(ui.black.activeSelf);
-        EngineHost.Run(3);
-        Assert.Equal(1, Map.nowPeopleNumber);
-        Assert.Equal(2, Map.nextMissionIndex);
-        Assert.True(Find<Transform>("School--StartGetOff...").Find("GetOffNode(Clone)").gameObject.activeSelf);
-        bus.transform.position = new Vector3(0, 0, 2 * Scenes.StopSpacing);
-        EngineHost.Run(8);
-        Assert.Equal(2, Map.nowMissionIndex);
-        Assert.True(ui.black.activeSelf && ui.newMissionButton.gameObject.activeSelf);
+        return ui;
     }
 
     [Fact]

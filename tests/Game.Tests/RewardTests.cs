@@ -54,6 +54,14 @@ public class RewardTests : GameTest
         EngineHost.Run(1);
         Assert.Equal("240", label.text);
         Assert.Contains("GetReward", MasterAudio.PlayedSounds);
+        // Hidden mid-count, the counter takes the next balance once shown again.
+        user.money = 300;
+        EngineHost.Run(1);
+        root.SetActive(false);
+        user.money = 350;
+        root.SetActive(true);
+        EngineHost.Run(2);
+        Assert.Equal("350", label.text);
     }
 
     [Fact]
