@@ -85,22 +85,18 @@ namespace DG.Tweening
         }
 
         // Values go through float arrays so one tween type serves positions, scales, alphas and colours.
-        static Tweener To(Object target, float duration, float[] end, Func<float[]> get, Action<float[]> set, bool angles = false)
+        static Tweener To(Object target, float duration, float[] end, Func<float[]> get, Action<float[]> set)
         {
             float[] from = null, to = null, now = new float[end.Length];
             return new Tweener(target, duration, tween =>
             {
                 from = get();
                 to = (float[])end.Clone();
-                for (int i = 0; i < to.Length; i++)
+                if (tween.relative)
                 {
-                    if (tween.relative)
+                    for (int i = 0; i < to.Length; i++)
                     {
                         to[i] += from[i];
-                    }
-                    else if (angles)
-                    {
-                        to[i] = from[i] + ((to[i] - from[i]) % 360 + 540) % 360 - 180; // the short way round
                     }
                 }
             }, k =>

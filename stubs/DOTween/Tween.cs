@@ -8,7 +8,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Linear, InQuad, OutQuad, InOutQuad, OutExpo, OutBack, Flash }
+    public enum Ease { Linear, OutQuad, OutExpo, OutBack, Flash }
 
     public enum LoopType { Restart, Yoyo }
 
@@ -133,9 +133,7 @@ namespace DG.Tweening
         {
             switch (ease)
             {
-                case Ease.InQuad: return t * t;
                 case Ease.OutQuad: return t * (2 - t);
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : -1 + (4 - 2 * t) * t;
                 case Ease.OutExpo: return 1 - (float)Math.Pow(2, -10 * t);
                 case Ease.OutBack: t -= 1; return t * t * (2.70158f * t + 1.70158f) + 1;
                 default: return t;

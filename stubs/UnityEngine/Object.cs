@@ -249,12 +249,6 @@ namespace UnityEngine
             return to;
         }
 
-        // Every live scene object, inactive ones too, depth first in sibling order.
-        internal static IEnumerable<GameObject> AllSceneObjects()
-        {
-            return Collect(true);
-        }
-
         internal static List<GameObject> Collect(bool inactive)
         {
             List<GameObject> list = new List<GameObject>();
@@ -265,17 +259,11 @@ namespace UnityEngine
             return list;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            T[] all = FindObjectsOfType<T>();
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        // Objects and components on active scene objects.
-        public static T[] FindObjectsOfType<T>() where T : Object
+        // Scene objects and their components, depth first in sibling order; inactive ones too when asked.
+        internal static T[] FindAll<T>(bool inactive) where T : Object
         {
             List<T> found = new List<T>();
-            foreach (GameObject g in Collect(false))
+            foreach (GameObject g in Collect(inactive))
             {
                 if (g is T t)
                 {
@@ -290,6 +278,18 @@ namespace UnityEngine
                 }
             }
             return found.ToArray();
+        }
+
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            T[] all = FindObjectsOfType<T>();
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        // Objects and components on active scene objects.
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            return FindAll<T>(false);
         }
     }
 }

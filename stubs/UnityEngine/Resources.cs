@@ -52,25 +52,7 @@ namespace UnityEngine
         // Scene objects, inactive ones too.
         public static T[] FindObjectsOfTypeAll<T>() where T : Object
         {
-            List<T> found = new List<T>();
-            foreach (GameObject go in Object.AllSceneObjects())
-            {
-                if (go is T t)
-                {
-                    found.Add(t);
-                }
-                else
-                {
-                    foreach (Component c in go.GetComponents<Component>())
-                    {
-                        if (c is T tc)
-                        {
-                            found.Add(tc);
-                        }
-                    }
-                }
-            }
-            return found.ToArray();
+            return Object.FindAll<T>(true);
         }
     }
 }
