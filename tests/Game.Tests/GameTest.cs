@@ -48,6 +48,18 @@ public abstract class GameTest : IDisposable
         EngineHost.Run(3);
     }
 
+    // An inactive root to build under, then woken together as a loaded scene is.
+    protected static GameObject Root()
+    {
+        return Scenes.Obj("Root", null, 0, 0, 0, false);
+    }
+
+    protected static void Wake(GameObject root)
+    {
+        root.SetActive(true);
+        EngineHost.Frame(0.02f);
+    }
+
     protected static void Drive(float vertical, float seconds)
     {
         CrossPlatformInputManager.SetAxis("Vertical", vertical);

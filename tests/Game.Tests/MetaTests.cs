@@ -9,17 +9,6 @@ using Object = UnityEngine.Object;
 
 public class MetaTests : GameTest
 {
-    static GameObject Root()
-    {
-        return Scenes.Obj("Root", null, 0, 0, 0, false);
-    }
-
-    static void Wake(GameObject root)
-    {
-        root.SetActive(true);
-        EngineHost.Frame(0.02f);
-    }
-
     static string[] Children(Transform t)
     {
         return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).name).ToArray();

@@ -157,12 +157,11 @@ public class MissionTests : GameTest
     [Fact]
     public void PassengersBoardAndLeaveAsTheirGroupAndPartyGuestsThinOut()
     {
-        var party = Scenes.Obj("Party", null, 0, 0, 0, false);
+        var party = Root();
         var guests = Enumerable.Range(0, 5).Select(i => Scenes.Add<DancePeople>("Guest" + i, party.transform)).ToArray();
         var mission = party.AddComponent<BusParkMission>();
         mission.list = guests.ToList();
-        party.SetActive(true);
-        EngineHost.Frame(0.02f);
+        Wake(party);
         Assert.InRange(mission.list.Count, 1, 2);
         Assert.Equal(5 - mission.list.Count, guests.Count(g => g == null));
         Play();

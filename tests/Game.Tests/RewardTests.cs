@@ -40,13 +40,12 @@ public class RewardTests : GameTest
     [Fact]
     public void MoneyCounterCountsUpToTheNewBalance()
     {
-        var root = Scenes.Obj("Hud", null, active: false);
+        var root = Root();
         var label = Scenes.Label("Money", root.transform, "0");
         label.gameObject.AddComponent<moneyShow>().text = label;
         var user = Main.Sington().GetUserData();
         user.money = 40;
-        root.SetActive(true);
-        EngineHost.Frame(0.02f);
+        Wake(root);
         Assert.Equal("40", label.text);
         user.money = 240;
         EngineHost.Run(1);
@@ -67,7 +66,7 @@ public class RewardTests : GameTest
     [Fact]
     public void RewardCopiesFlyToTheMarkerOrFadeInPlaceAndItemsPopWithParticles()
     {
-        var root = Scenes.Obj("Ui", null, active: false).transform;
+        var root = Root().transform;
         var marker = Scenes.Add<FinalPosition>("MoneyTarget", root, 0, 100);
         var flying = Scenes.Label("Cash", root, "+5").gameObject.AddComponent<FlyingMoney>();
         flying.targetText = flying.transform;
@@ -83,8 +82,7 @@ public class RewardTests : GameTest
         int paid = 0;
         item.completeEvent.AddListener(() => paid++);
         var show = Scenes.Obj("Show", root, 50).transform;
-        root.gameObject.SetActive(true);
-        EngineHost.Frame(0.02f);
+        Wake(root.gameObject);
         flying.PlayAnim();
         inPlace.PlayAnim();
         item.Show(show, 0.35f);
@@ -105,12 +103,11 @@ public class RewardTests : GameTest
     [Fact]
     public void TextCountsUpAndDownInBothModesAndEnds()
     {
-        var root = Scenes.Obj("Ui", null, active: false);
+        var root = Root();
         var text = Scenes.Label("Score", root.transform, "0");
         var anim = text.gameObject.AddComponent<TextChangeAnimation>();
         anim.speed = 10;
-        root.SetActive(true);
-        EngineHost.Frame(0.02f);
+        Wake(root);
         var ends = new List<string>();
         anim.ChangeNum("$", 100, () => ends.Add(text.text), false, 1);
         EngineHost.Run(0.5f);
