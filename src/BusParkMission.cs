@@ -17,6 +17,7 @@ public class BusParkMission : MonoBehaviour {
             Destroy(list[index].gameObject);
             list.RemoveAt(index);
         }
+        detect = true;
   
     }
     void ParkOK(GameObject obj)

@@ -284,9 +284,7 @@ public class CarParkUICtrl : MonoBehaviour
                     showLevelRate(ShowChooseMission);
                 });
                 
-                // This checks nowMission but resets previousMission, so the call can still fail if
-                // only previousMission is null.
-                if (BusMissionManage.single.nowMission != null)
+                if (BusMissionManage.single.previousMission != null)
                 {
                     BusMissionManage.single.previousMission.MissionReset();
                 }
@@ -344,7 +342,7 @@ public class CarParkUICtrl : MonoBehaviour
                             {
                                 showLevelRate(ShowChooseMission);
                             });
-                            if (BusMissionManage.single.nowMission != null)
+                            if (BusMissionManage.single.previousMission != null)
                             {
                                 BusMissionManage.single.previousMission.MissionReset();
                             }

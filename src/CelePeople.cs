@@ -62,6 +62,11 @@ public class CelePeople : MonoBehaviour {
 
     public void ReadyToWalk()
     {
+        // Steps scheduled before the passenger was hidden are dropped.
+        if (!gameObject.activeSelf)
+        {
+            return;
+        }
         // Distance is measured to the target from the previous step, since targetPosition is set
         // afterwards.
         distance = Vector3.Distance(targetPosition, transform.position);

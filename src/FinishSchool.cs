@@ -123,6 +123,11 @@ public class FinishSchool : MonoBehaviour
         {
 
             Transform nowSpawnPoint = null;
+            // With more students than spots, the spots are handed out again once all are taken.
+            if (spawnPoint.Count == 0)
+            {
+                spawnPoint.AddRange(schoolPoints[nowPlayIndex].studentPosition);
+            }
             if (spawnPoint.Count > 0)
             {
                 // The int Range upper bound is exclusive, so the modulo keeps the index in

@@ -36,6 +36,7 @@ public class MiddleMissionItem : MissionItem
 
     public void Start()
     {
+        base.Start();
         // Receives DoMissionReset, which BusMissionItem posts on arrival.
         NotificationCenter.DefaultCenter.AddObserver(this, "DoMissionReset");
     }

@@ -118,7 +118,10 @@ public class SmoothFollow : MonoBehaviour
                 // Throws when no view is active yet, because nowFollowData is null.
                 if (nowFollowData.name == cameraList[i].name)
                 {
-                    nowFollowData = cameraList[i];
+                    // A copy, as in GetCameraValue, so per-frame changes stay off the list; wall
+                    // detection restores its distance.
+                    nowFollowData = cameraList[i].Copy();
+                    oldDistance = nowFollowData.distance;
                 }
                 Debug.Log("Override:"+cdata.name);
                 return;
@@ -387,6 +390,10 @@ public class SmoothFollow : MonoBehaviour
         if (updateType == SmoothFollowUpdateType.Update)
         {
             UpdateCamera(false);
+        }
+        if (!target)
+        {
+            return;
         }
         if (Time.deltaTime != 0)
         {

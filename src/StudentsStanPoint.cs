@@ -9,13 +9,13 @@ public class StudentsStanPoint : MonoBehaviour
     public void GetPoints()
     {
         Transform[] posT = transform.GetComponentsInChildren<Transform>();
+        StandPoints.Clear();
 
         for (int i = 0; i < posT.Length; i++)
         {
             if (posT[i] != transform)
             {
-                // World positions of every descendant, this transform excluded. The list is not
-                // cleared, so rerunning adds duplicates.
+                // World positions of every descendant, this transform excluded.
                 StandPoints.Add(posT[i].position);
             }
 

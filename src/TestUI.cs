@@ -36,7 +36,7 @@ public class TestUI : MonoBehaviour
             BusMissionManage.single.NextMissionStartGetOff(delegate ()
             {
                 ShowChooseMission();
-                if (BusMissionManage.single.nowMission != null)
+                if (BusMissionManage.single.previousMission != null)
                 {
                     BusMissionManage.single.previousMission.MissionReset();
                 }

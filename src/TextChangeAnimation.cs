@@ -56,11 +56,8 @@ public partial class TextChangeAnimation : MonoBehaviour
     void ResetData()
     {
 
-        // The end callback fires once, then is dropped so a later run does not repeat it.
-        if (EndEvent != null)
-        {
-            EndEvent();
-        }
+        // The end callback fires once, after the state is cleared, so it may start the next run.
+        Action endEvent = EndEvent;
         EndEvent = null;
         addNum = 0;
         currentNum = 0;
@@ -74,6 +71,10 @@ public partial class TextChangeAnimation : MonoBehaviour
         if (soundName != string.Empty)
         {
             MasterAudio.StopAllOfSound(soundName);
+        }
+        if (endEvent != null)
+        {
+            endEvent();
         }
     }
     #endregion

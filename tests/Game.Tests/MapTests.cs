@@ -70,13 +70,15 @@ public class MapTests : GameTest
         Assert.NotEqual(Vector3.zero, cam.localPosition);
         EngineHost.Run(0.4f);
         Assert.Equal(Vector3.zero, cam.localPosition);
-        f.OverrideCamera(new SmoothFollowData { name = "UiCamera", distance = 5, isDetectWall = true, cullLayer = 1 << 8 });
+        // The active view overridden: the wall shortens the live copy, not the stored view.
         f.ChangeCameraByName("UiCamera", false);
+        f.OverrideCamera(new SmoothFollowData { name = "UiCamera", distance = 5, isDetectWall = true, cullLayer = 1 << 8 });
         var wall = Scenes.Obj("Wall", null, 10, 0, 17);
         wall.layer = 8;
         wall.AddComponent<BoxCollider>().size = new Vector3(4, 4, 0.5f);
         EngineHost.Frame(0.02f);
         Assert.Equal(2.75f, f.nowFollowData.distance, 2);
+        Assert.Equal(5, f.ReturnCamera("UiCamera").distance);
         Object.Destroy(wall);
         EngineHost.Run(0.1f);
         Assert.Equal(5, f.nowFollowData.distance);

@@ -105,6 +105,14 @@ public class MissionTests : GameTest
         Assert.Equal(1, Map.nowMissionIndex);
         Assert.False(errand.isComplete);
         Assert.True(node == null);
+        // A task set up without its bus station hides it, and its node prefab, as it starts.
+        var root = Root();
+        var task = Scenes.Add<MiddleMissionItem>("Task", root.transform);
+        task.NodePrefab = Scenes.Obj("TaskNode", task.transform);
+        task.busStation = Scenes.Obj("TaskStation", task.transform);
+        task.haveBusStation = false;
+        Wake(root);
+        Assert.False(task.NodePrefab.activeSelf || task.busStation.activeSelf);
     }
 
     [Fact]
@@ -113,11 +121,14 @@ public class MissionTests : GameTest
         Play();
         Board("Market");
         var rule = CarParkGameRule.single;
+        // More students than the 5 spots: each spot is taken before one is shared.
+        FinishSchool.single.animationStudentCount = 7;
         rule.userCar.transform.position = new Vector3(60, 0, -30);
         EngineHost.Run(0.8f);
         var students = FinishSchool.single.nowStudents.ToArray();
         Assert.False(rule.CarControl);
-        Assert.Equal(4, students.Select(s => Mathf.RoundToInt(s.transform.position.x)).Distinct().Count());
+        Assert.Equal(7, students.Length);
+        Assert.Equal(5, students.Select(s => Mathf.RoundToInt(s.transform.position.x)).Distinct().Count());
         Assert.All(students, s => Assert.InRange(s.transform.position.x, 55, 65));
         Assert.False(Find<Transform>("HUD").gameObject.activeSelf);
         Assert.Null(MasterAudio.NowPlaylist);
@@ -157,13 +168,21 @@ public class MissionTests : GameTest
     [Fact]
     public void PassengersBoardAndLeaveAsTheirGroupAndPartyGuestsThinOut()
     {
-        var party = Root();
+        var bus = Root();
+        var party = Scenes.Obj("Party", bus.transform);
         var guests = Enumerable.Range(0, 5).Select(i => Scenes.Add<DancePeople>("Guest" + i, party.transform)).ToArray();
         var mission = party.AddComponent<BusParkMission>();
         mission.list = guests.ToList();
-        Wake(party);
+        Wake(bus);
         Assert.InRange(mission.list.Count, 1, 2);
         Assert.Equal(5 - mission.list.Count, guests.Count(g => g == null));
+        // Once every guest left is aboard (hidden), the party bus goes.
+        mission.list.Skip(1).ToList().ForEach(g => g.gameObject.SetActive(false));
+        EngineHost.Frame(0.02f);
+        Assert.True(bus != null);
+        mission.list[0].gameObject.SetActive(false);
+        EngineHost.Frame(0.02f);
+        Assert.True(bus == null);
         Play();
         Board("Market");
         var on = Walkers("Harbour", "GetOnNode(Clone)");
