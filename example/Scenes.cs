@@ -233,7 +233,7 @@ public static class Scenes
 
         ctrl.missionInfoUI = Add<MissionInfoUI>("MissionInfo", ui.transform);
         ctrl.missionInfoUI.infoText = Label("MissionInfoText", ctrl.missionInfoUI.transform);
-        ctrl.oilShowObj = Add<OiShowlPanel>("OilShow", ui.transform);
+        ctrl.oilShowObj = Add<OilShowPanel>("OilShow", ui.transform);
         ctrl.OverInfo = Label("OverInfo", ui.transform);
         ctrl.pause = Obj("Pause", ui.transform, 0, 0, 0, false);
         ctrl.pause.AddComponent<UITween>();

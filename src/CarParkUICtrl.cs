@@ -70,7 +70,7 @@ public class CarParkUICtrl : MonoBehaviour
     public Blur blurEffect;
 
     public GameObject tip;
-    public OiShowlPanel oilShowObj;
+    public OilShowPanel oilShowObj;
 
     //Op--------
     public Transform opCamera;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class OiShowlPanel : MonoBehaviour
+public class OilShowPanel : MonoBehaviour
 {
     public GameObject oilPanel;
 
