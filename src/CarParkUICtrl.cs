@@ -420,9 +420,9 @@ public class CarParkUICtrl : MonoBehaviour
     /// </summary>
     public string GetTimeString(float mtime)
     {
-        var a = (int) (mtime/60);
-        var b = (int) (mtime - a*60);
-        return a.ToString("00")+ ":" + b.ToString("00");
+        var minutes = (int) (mtime/60);
+        var seconds = (int) (mtime - minutes*60);
+        return minutes.ToString("00")+ ":" + seconds.ToString("00");
     }
 
     /// <summary>
@@ -437,9 +437,9 @@ public class CarParkUICtrl : MonoBehaviour
         // The total adds Personbonus, which has no text field of its own.
         totalBonus.text = string.Empty + (starB + timeB + Personbonus);
 
-        var starareInfo = starsinfoB.Split(',');
-        starInfo.text = starareInfo[0];
-        starInfo.transform.GetChild(0).GetComponentInChildren<Text>().text = starareInfo[1];
+        var starinfo = starsinfoB.Split(',');
+        starInfo.text = starinfo[0];
+        starInfo.transform.GetChild(0).GetComponentInChildren<Text>().text = starinfo[1];
 
 
         timeInfo.text = timeinfoB;
@@ -479,9 +479,9 @@ public class CarParkUICtrl : MonoBehaviour
     private void FreashTime()
     {
         // Same formatting as GetTimeString, rebuilt every frame.
-        var a = (int)  (gameRule.time / 60);
-        var b = (int) (gameRule.time - a*60);
-        gameTimeText.text = a.ToString("00") + ":" + b.ToString("00");
+        var minutes = (int)  (gameRule.time / 60);
+        var seconds = (int) (gameRule.time - minutes*60);
+        gameTimeText.text = minutes.ToString("00") + ":" + seconds.ToString("00");
         if (CarParkGameRule.single.busRoadInfo != null)
         {
             passenge.text = CarParkGameRule.single.busRoadInfo.PeopleInfoStr;

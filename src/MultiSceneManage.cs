@@ -86,10 +86,10 @@ public class MultiSceneManage : MonoBehaviour
     {
         if (single == null)
         {
-            GameObject a = new GameObject();
-            a.name = "MultiSceneManage";
-            DontDestroyOnLoad(a);
-            single = a.AddComponent<MultiSceneManage>();
+            GameObject manager = new GameObject();
+            manager.name = "MultiSceneManage";
+            DontDestroyOnLoad(manager);
+            single = manager.AddComponent<MultiSceneManage>();
             single.sceneDataDatas = Main.Sington().GetAnyData<GDESceneDataData>("SceneData");
             // Starts in step with the map saved in user data.
             nowSceneName = Main.Sington().GetUserData().nowScene;

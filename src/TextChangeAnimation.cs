@@ -167,13 +167,13 @@ public partial class TextChangeAnimation : MonoBehaviour
     /// </summary>
     void TimerChange()
     {
-        float num = GetAddNum();
+        float fraction = GetAddNum();
         // Start 0, target 1000, changeTime 2: after 0.5 s the fraction is 0.25, which shows 250.
-        currentNum = startNum + (int)(GetTargetNum() * num);
+        currentNum = startNum + (int)(GetTargetNum() * fraction);
 
         // Once the fraction reaches 1 the value is pinned to the target, so a late frame cannot
         // pass it.
-        if (num >= 1)
+        if (fraction >= 1)
         {
             currentNum = targetNum;
             isEnd = true;

@@ -19,13 +19,13 @@ public class UIParticlesManage : MonoBehaviour
 
     public void PlayParticle(Vector3 _position, UiAnimation _particle,Transform _parent=null)
     {
-        GameObject guoshou = Instantiate(_particle.gameObject);
-        guoshou.SetActive(true);
-        guoshou.transform.position = _position;
+        GameObject particle = Instantiate(_particle.gameObject);
+        particle.SetActive(true);
+        particle.transform.position = _position;
         // The position is set before parenting, so the copy keeps the given world position under
         // _parent.
-        guoshou.transform.parent = _parent;
+        particle.transform.parent = _parent;
 
-        guoshou.GetComponent<UiAnimation>().PlayOnce(false);
+        particle.GetComponent<UiAnimation>().PlayOnce(false);
     }
 }

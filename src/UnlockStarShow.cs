@@ -73,9 +73,9 @@ public class UnlockStarShow : MonoBehaviour
 
         // The fraction is clamped to 0..1, so the bar stops at maskPos when stars exceed the need.
         // With 5 of 20 stars it is 0.25.
-        float cz = Mathf.Clamp((float)nowValue / (float)GameConfiguration.NeedUnlockStar,0,1);
+        float fraction = Mathf.Clamp((float)nowValue / (float)GameConfiguration.NeedUnlockStar,0,1);
         Vector2 pos = mask.anchoredPosition;
-        pos.x = GetRealValue(minMaskPos.x, maskPos.x, cz);
+        pos.x = GetRealValue(minMaskPos.x, maskPos.x, fraction);
         Vector2 scheduleImagePos = scheduleImage.GetComponent<RectTransform>().anchoredPosition;
         // Only the progress image is moved to the computed x; the mask's position is read but
         // never written back.
@@ -85,10 +85,10 @@ public class UnlockStarShow : MonoBehaviour
         needNum.text = GameConfiguration.NeedUnlockStar.ToString();
     }
 
-    float GetRealValue(float p1, float p2, float cz)
+    float GetRealValue(float p1, float p2, float fraction)
     {
-        // Unclamped linear blend. p1 -200, p2 0 and cz 0.25 give -150.
-        return p1 + (p2 - p1) * cz;
+        // Unclamped linear blend. p1 -200, p2 0 and fraction 0.25 give -150.
+        return p1 + (p2 - p1) * fraction;
     }
     // Update is called once per frame
     void Update()
