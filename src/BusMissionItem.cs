@@ -23,9 +23,9 @@ public class BusMissionItem : MissionItem
     public override void GetExData()
     {
         base.GetExData();
-        this.RegisterValue<bool>(haveBusStation, ("haveBusStation"));
-        this.RegisterValue<string>(stationName, ("stationName"));
-        this.RegisterValue<bool>(isHotel, ("isHotel"));
+        this.RegisterValue<bool>(haveBusStation, "haveBusStation");
+        this.RegisterValue<string>(stationName, "stationName");
+        this.RegisterValue<bool>(isHotel, "isHotel");
     }
 
     public void SaveCarPosition()

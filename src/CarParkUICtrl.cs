@@ -190,7 +190,7 @@ public class CarParkUICtrl : MonoBehaviour
     {
         missionUiControl.bgObj.SetActive(false);
         // Widgets go back under this object, undoing the parent set when the map opened.
-        widgetManager.m_parent = base.transform;
+        widgetManager.m_parent = transform;
         destroyTip();
         missionUiControl.gameObject.SetActive(false);
         missionUiControl.bgObj.SetActive(true);
@@ -432,10 +432,10 @@ public class CarParkUICtrl : MonoBehaviour
     public void SetWinInfo(int starB,int timeB,string starsinfoB,string timeinfoB,int Personbonus)
     {
         nowGameGetMoney = timeB;
-        starBonue.text = string.Empty + starB;
-        timeBonus.text = string.Empty + timeB;
+        starBonue.text = starB.ToString();
+        timeBonus.text = timeB.ToString();
         // The total adds Personbonus, which has no text field of its own.
-        totalBonus.text = string.Empty + (starB + timeB + Personbonus);
+        totalBonus.text = (starB + timeB + Personbonus).ToString();
 
         var starinfo = starsinfoB.Split(',');
         starInfo.text = starinfo[0];
@@ -451,7 +451,7 @@ public class CarParkUICtrl : MonoBehaviour
 
     public void SetGoodInfo(int goodNumber_, string goodInfo_)
     {
-        goodsBonus.text = string.Empty + goodNumber_.ToString();
+        goodsBonus.text = goodNumber_.ToString();
         // goodInfo_ must contain a comma for the same reason as above.
         var goodinfo = goodInfo_.Split(',');
         goodInfo.text = goodinfo[0];

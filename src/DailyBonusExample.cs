@@ -9,7 +9,7 @@ public class DailyBonusExample : MonoBehaviour
 	public int d;
 	public void OnOpen()
     {
-		GameObject g = GameObject.Instantiate (Resources.Load ("DailyBonusCanvas")) as GameObject;
+		GameObject.Instantiate (Resources.Load ("DailyBonusCanvas"));
     }
 
 	public void OneDayLater()

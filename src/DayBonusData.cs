@@ -30,11 +30,10 @@ public class DayBonusData : MonoBehaviour
     public void FreshData()
     {
 
-        // datDatas needs at least as many entries as dayList, and every list item must be a
-        // CoinItem or the cast throws.
+        // datDatas needs at least as many entries as dayList.
         for (int i = 0; i < dailyBonusControl.dayList.Count; i++)
         {
-            var temp = (CoinItem)dailyBonusControl.dayList[i];
+            var temp = dailyBonusControl.dayList[i];
             temp.icon.sprite = datDatas[i].moneyicon;
             temp.icon.SetNativeSize();
             temp.nomalReward.text ="+"+datDatas[i].money;

@@ -23,7 +23,7 @@ public class LevelAndScenePanelControl : MonoBehaviour
         _instance = this;
         isShow = false;
     }
-    [ContextMenu(("Show"))]
+    [ContextMenu("Show")]
     public void Show()
     {
         isShow = true;
@@ -39,7 +39,7 @@ public class LevelAndScenePanelControl : MonoBehaviour
         }
         transform.localScale=Vector3.one;
     }
-    [ContextMenu(("Hide"))]
+    [ContextMenu("Hide")]
     public void Hide()
     {
         isShow = false;

@@ -6,16 +6,16 @@ using DG.Tweening;
 /// </summary>
 public class MiddleMissionItem : MissionItem
 {
-    public UnityEngine.GameObject NodePrefab;
+    public GameObject NodePrefab;
     MissionNode missionNode;
-    public UnityEngine.GameObject busStation;
+    public GameObject busStation;
     public UnityEngine.Events.UnityEvent compeleteEvent;
     public bool haveBusStation = true;
 
     public override void GetExData()
     {
         base.GetExData();
-        this.RegisterValue<bool>(haveBusStation, ("haveBusStation"));
+        this.RegisterValue<bool>(haveBusStation, "haveBusStation");
     }
 
     public override void MissionInit()

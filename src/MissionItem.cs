@@ -22,7 +22,7 @@ public class MissionItem : EasyPrefabExData
     {
         base.GetExData();
         this.nodeName = this.gameObject.name;
-        this.RegisterValue<string>(nodeName, ("nodeName"));
+        this.RegisterValue<string>(nodeName, "nodeName");
     }
 
     public override void SetExData(List<EasyPrefabsStringData> list)
@@ -78,9 +78,7 @@ public class MissionItem : EasyPrefabExData
 
     public GameObject CopyObj(GameObject _obj, Transform _parent)
     {
-        GameObject gameobject;
-
-        gameobject = GameObject.Instantiate(_obj);
+        GameObject gameobject = GameObject.Instantiate(_obj);
         gameobject.transform.SetParent(_parent);
         // Activated because MissionInit keeps the prefabs inactive.
         gameobject.SetActive(true);

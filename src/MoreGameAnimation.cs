@@ -24,7 +24,7 @@ public class MoreGameAnimation : MonoBehaviour {
         hasObject.SetActive(PromotSystemManagers.Instance().hasLoadPromotGameList);
         noObject.SetActive(!PromotSystemManagers.Instance().hasLoadPromotGameList);
 
-        if ((hasObject.activeInHierarchy||hasObject.activeSelf))
+        if (hasObject.activeInHierarchy||hasObject.activeSelf)
         {
             timer += Time.unscaledDeltaTime;
             if (!isPlaying && timer > timeDuration)

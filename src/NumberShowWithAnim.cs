@@ -87,7 +87,7 @@ public class NumberShowWithAnim : MonoBehaviour
 
         if (firstEnter)
         {
-            text.text = (targetNumber).ToString();
+            text.text = targetNumber.ToString();
             money = targetNumber;
             firstEnter = false;
 
@@ -100,7 +100,7 @@ public class NumberShowWithAnim : MonoBehaviour
 
             money = targetNumber;
             // The count starts from the displayed text, so the text must hold a plain integer.
-            int i = int.Parse(text.text.ToString());
+            int i = int.Parse(text.text);
             StartCoroutine(DoAnim(text, i, targetNumber, 1f, delegate
             {
                 FreshFlag = true;
@@ -129,7 +129,7 @@ public class NumberShowWithAnim : MonoBehaviour
             numberText.text = ((int)(from + (timer / time) * (to - from))).ToString();
             yield return null;
         }
-        numberText.text = (to).ToString();
+        numberText.text = to.ToString();
 
         if (callback != null)
             callback();

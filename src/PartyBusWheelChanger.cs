@@ -34,7 +34,7 @@ public class PartyBusWheelChanger : MonoBehaviour
             {
                 Destroy(currentWheel);
             }
-            currentWheel = (GameObject)Instantiate(this.wheelPrefab, transform.position, transform.rotation);
+            currentWheel = Instantiate(wheelPrefab, transform.position, transform.rotation);
             currentWheel.transform.parent = transform;
             // The prefab scale is reapplied after parenting, so the parent scale does not change
             // it.

@@ -87,16 +87,14 @@ public class SceneItem : MonoBehaviour
     /// </summary>
     public Vector3 oldCarPosition()
     {
-        Vector3 returnValue = new Vector3(PlayerPrefs.GetFloat(carPosition_X + sceneName), PlayerPrefs.GetFloat(carPosition_Y + sceneName),
+        return new Vector3(PlayerPrefs.GetFloat(carPosition_X + sceneName), PlayerPrefs.GetFloat(carPosition_Y + sceneName),
             PlayerPrefs.GetFloat(carPosition_Z + sceneName));
-        return returnValue;
     }
 
     public Vector3 oldCarAngle()
     {
-        Vector3 returnValue = new Vector3(PlayerPrefs.GetFloat(carAngle_X + sceneName), PlayerPrefs.GetFloat(carAngle_Y + sceneName),
+        return new Vector3(PlayerPrefs.GetFloat(carAngle_X + sceneName), PlayerPrefs.GetFloat(carAngle_Y + sceneName),
             PlayerPrefs.GetFloat(carAngle_Z + sceneName));
-        return returnValue;
     }
 
 }

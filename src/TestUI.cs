@@ -21,9 +21,9 @@ public class TestUI : MonoBehaviour
 
     public void StartGame()
     {
-        // State 0 is taken as the fresh-start case; any other state first finishes the next
+        // chooseMission is taken as the fresh-start case; any other state first finishes the next
         // mission's drop-off before the chooser returns.
-        if ((int)BusMissionManage.single.nowMissionState == 0)
+        if (BusMissionManage.single.nowMissionState == BusMissionManage.MissionState.chooseMission)
         {
             ShowChooseMission();
             BusMissionManage.single.NowMissionStartWaitGetOn();

@@ -138,7 +138,7 @@ public partial class TextChangeAnimation : MonoBehaviour
             // addNum grows by speed times the frame time every frame, so the step accelerates. The
             // int cast drops fractions, so frames where addNum is below 1 add nothing.
             currentNum += (int)GetAddNum();
-            text.text = prefix + currentNum; ;
+            text.text = prefix + currentNum;
 
             if (currentNum >= targetNum)
             {
@@ -151,7 +151,7 @@ public partial class TextChangeAnimation : MonoBehaviour
         else if (downChange)
         {
             currentNum -= (int)GetAddNum();
-            text.text = prefix + currentNum; ;
+            text.text = prefix + currentNum;
 
             if (currentNum <= targetNum)
             {

@@ -73,7 +73,7 @@ public class UnlockStarShow : MonoBehaviour
 
         // The fraction is clamped to 0..1, so the bar stops at maskPos when stars exceed the need.
         // With 5 of 20 stars it is 0.25.
-        float fraction = Mathf.Clamp((float)nowValue / (float)GameConfiguration.NeedUnlockStar,0,1);
+        float fraction = Mathf.Clamp((float)nowValue / GameConfiguration.NeedUnlockStar,0,1);
         Vector2 pos = mask.anchoredPosition;
         pos.x = GetRealValue(minMaskPos.x, maskPos.x, fraction);
         Vector2 scheduleImagePos = scheduleImage.GetComponent<RectTransform>().anchoredPosition;
