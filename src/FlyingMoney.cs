@@ -74,7 +74,7 @@ public class FlyingMoney : MonoBehaviour
         }
         else
         {
-            _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * 0.1f).SetUpdate(true).OnComplete(delegate
+            _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * disappearTimepesent).SetUpdate(true).OnComplete(delegate
             {
                 Destroy(_targetObj.gameObject);
             });

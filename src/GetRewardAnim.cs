@@ -71,7 +71,7 @@ public class GetRewardAnim : MonoBehaviour
         else
         {
             // A CanvasGroup is added so the fade covers the whole copy, children included.
-            _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * 0.1f).SetUpdate(true).OnComplete(delegate
+            _targetObj.gameObject.AddComponent<CanvasGroup>().DOFade(0, animTime * disappearTimepesent).SetUpdate(true).OnComplete(delegate
             {
                 Destroy(_targetObj.gameObject);
             });
